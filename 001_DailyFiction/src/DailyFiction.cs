@@ -2,7 +2,6 @@
 
 namespace DailyFiction
 {
-    [global::Xamarin.Forms.Xaml.XamlFilePathAttribute("App.xaml")]
     public partial class App : global::Xamarin.Forms.Application
     {
         public App ()
@@ -40,7 +39,6 @@ namespace DailyFiction
 namespace DailyFiction
 {
     [global::Xamarin.Forms.Xaml.XamlCompilationAttribute(global::Xamarin.Forms.Xaml.XamlCompilationOptions.Compile)]
-    [global::Xamarin.Forms.Xaml.XamlFilePathAttribute("AuthorPage.xaml")]
     public partial class AuthorPage : global::Xamarin.Forms.ContentPage
     {
         public AuthorPage()
