@@ -18,8 +18,8 @@ namespace DailyFictionLibrary
         public const string SHARE_SUBJECT = "Message Subject";
         public const string SHARE_BODY = "Message Body";
 
-        // Used to download stories
-        public const string WEBSITE_URL = "https://everydayfiction.com/";
+        // Used to download stories; DAILYFICTION_WEBSITE_URL points the app at another site.
+        public static readonly string WEBSITE_URL = System.Environment.GetEnvironmentVariable("DAILYFICTION_WEBSITE_URL") ?? "https://everydayfiction.com/";
 
         /// <summary>
         /// Channel bytes of PrimaryColor for APIs that take numbers; 38, 113, 178 are 0x26, 0x71,
