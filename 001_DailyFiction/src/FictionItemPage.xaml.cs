@@ -45,9 +45,15 @@ namespace DailyFiction
             stop.Icon = "stop.png";
             stop.Command = _viewModel.StopSpeakingCommand;
 
+            var share = new ToolbarItem();
+            share.Text = "Share";
+            share.Icon = "share.png";
+            share.Command = _viewModel.ShareCommand;
+
             this.ToolbarItems.Add(author);
             this.ToolbarItems.Add(speak);
             this.ToolbarItems.Add(stop);
+            this.ToolbarItems.Add(share);
         }
 
         private void SetupAds()

@@ -6,8 +6,15 @@ using Xunit;
 
 namespace DailyFiction.Tests
 {
-    public class AppTests
+    public class AppTests : IDisposable
     {
+        private readonly TextWriter _console = Console.Out;
+        private readonly StringWriter _output = new StringWriter();
+
+        public AppTests() => Console.SetOut(_output);
+
+        public void Dispose() => Console.SetOut(_console);
+
         private const string Lighthouse = "<div><h1>The Lighthouse</h1><p>The keeper lit the lamp at dusk.</p><p>No ship came that night.</p></div>";
 
         private static Phone Started()
@@ -46,22 +53,12 @@ namespace DailyFiction.Tests
         [Fact]
         public void SpeakSpeaksTheStoryUntilStopped()
         {
-            var spoken = new StringWriter();
-            var console = Console.Out;
-            Console.SetOut(spoken);
-            try
-            {
-                var phone = Started();
-                phone.Do("tap 0");
-                Assert.Contains("[Speak (disabled)] [Stop]", phone.Do("press Speak"));
-                Assert.True(SpinWait.SpinUntil(() => spoken.ToString().Contains("keeper lit"), 5000));
-                Assert.Contains("[Speak] [Stop (disabled)]", phone.Do("press Stop"));
-                Assert.DoesNotContain("night", spoken.ToString());
-            }
-            finally
-            {
-                Console.SetOut(console);
-            }
+            var phone = Started();
+            phone.Do("tap 0");
+            Assert.Contains("[Speak (disabled)] [Stop]", phone.Do("press Speak"));
+            Assert.True(SpinWait.SpinUntil(() => _output.ToString().Contains("keeper lit"), 5000));
+            Assert.Contains("[Speak] [Stop (disabled)]", phone.Do("press Stop"));
+            Assert.DoesNotContain("night", _output.ToString());
         }
 
         [Fact]
@@ -73,6 +70,36 @@ namespace DailyFiction.Tests
             phone.Do("sleep");
             Assert.Contains("0: The Lighthouse", phone.Do("resume"));
             Assert.Equal(loads + 2, Site.IndexRequests);
+        }
+
+        [Fact]
+        public void ShareHandsOnTheStoryWithTheAppNameAndSite()
+        {
+            var phone = Started();
+            Assert.Contains("ad: YOUR_ANDROID_AD_UNIT_ID", phone.Do("tap 0"));
+            phone.Do("press Share");
+            Assert.Equal("Share: Daily Fiction\nThe LighthouseThe keeper lit the lamp at dusk. No ship came that night.\n" + Site.Url + "\n",
+                _output.ToString());
+        }
+
+        [Fact]
+        public void FailedRefreshLeavesTheNoticeAndCanRunAgain()
+        {
+            Site.Down = true;
+            var phone = new Phone();
+            try
+            {
+                var screen = phone.Show();
+                Assert.Contains("Can't download today's fiction.", screen);
+                Assert.DoesNotContain("\nstories\n", screen);
+                Assert.False(App.Locator.Main.IsBusy);
+                Assert.True(App.Locator.Main.RefreshCommand.CanExecute(null));
+            }
+            finally
+            {
+                Site.Down = false;
+            }
+            Assert.Contains("\nstories\n", phone.Do("refresh"));
         }
     }
 }

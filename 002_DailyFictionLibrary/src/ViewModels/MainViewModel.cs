@@ -24,6 +24,7 @@ namespace DailyFictionLibrary.ViewModels
         private bool _canSpeak;
         private bool _canStopSpeaking;
         private bool _canShare;
+        private bool _adIsVisible;
         private CancellationTokenSource _speechCancellationTokenSource;
 
         /// <summary>
@@ -33,6 +34,7 @@ namespace DailyFictionLibrary.ViewModels
         {
             _fictionService = new FictionService();
             _isBusy = false;
+            _adIsVisible = true;
             _canLoadSite = true;
             if (CrossTextToSpeech.IsSupported)
             {
@@ -72,6 +74,9 @@ namespace DailyFictionLibrary.ViewModels
                 Stories = await _fictionService.GetFictionItems();
                 _canSpeak = Stories.Count > 0;
                 SpeakCommand.RaiseCanExecuteChanged();
+                _canShare = Stories.Count > 0;
+                ShareCommand.RaiseCanExecuteChanged();
+                AppSubTitle = "stories";
                 IsBusy = false;
             }
             catch (System.Exception ex)
@@ -79,12 +84,6 @@ namespace DailyFictionLibrary.ViewModels
                 // On failure IsBusy is reset here, because the try block is left before its own
                 // reset.
                 ProcessException(ex);
-            }
-            finally
-            {
-                // Runs after ProcessException, so "stories" always replaces the error text at
-                // once.
-                AppSubTitle = "stories";
             }
         }
         private void ProcessException(Exception ex)
@@ -98,6 +97,7 @@ namespace DailyFictionLibrary.ViewModels
         public RelayCommand ShareCommand { get; private set; }
         public RelayCommand RefreshCommand { get; private set; }
         public bool IsBusy { get => _isBusy; set => Set(() => IsBusy, ref _isBusy, value); }
+        public bool AdIsVisible { get => _adIsVisible; set => Set(() => AdIsVisible, ref _adIsVisible, value); }
         public ObservableCollection<FictionItem> Stories { get => _model; private set => Set(() => Stories, ref _model, value); }
         public FictionItem SelectedItem { get => _selectedItem; set => Set(() => SelectedItem, ref _selectedItem, value); }
         public void ShowMessage(object obj)
