@@ -13,7 +13,7 @@ namespace DailyFictionLibrary.ViewModels
 {
     public class MainViewModel : ViewModelBase
     {
-        ObservableCollection<FictionItem> _model;
+        ObservableCollection<FictionItem> _stories;
         FictionService _fictionService;
         FictionItem _selectedItem;
         string _appSubTitle;
@@ -38,11 +38,11 @@ namespace DailyFictionLibrary.ViewModels
             _canLoadSite = true;
             if (CrossTextToSpeech.IsSupported)
             {
-                _textToSpeech = CrossTextToSpeech.Current as ITextToSpeech;
+                _textToSpeech = CrossTextToSpeech.Current;
             }
             if (CrossShare.IsSupported)
             {
-                _dataSharer = CrossShare.Current as IShare;
+                _dataSharer = CrossShare.Current;
             }
             _canSpeak = false;
             _canStopSpeaking = false;
@@ -98,7 +98,7 @@ namespace DailyFictionLibrary.ViewModels
         public RelayCommand RefreshCommand { get; private set; }
         public bool IsBusy { get => _isBusy; set => Set(() => IsBusy, ref _isBusy, value); }
         public bool AdIsVisible { get => _adIsVisible; set => Set(() => AdIsVisible, ref _adIsVisible, value); }
-        public ObservableCollection<FictionItem> Stories { get => _model; private set => Set(() => Stories, ref _model, value); }
+        public ObservableCollection<FictionItem> Stories { get => _stories; private set => Set(() => Stories, ref _stories, value); }
         public FictionItem SelectedItem { get => _selectedItem; set => Set(() => SelectedItem, ref _selectedItem, value); }
         public void ShowMessage(object obj)
         {
