@@ -22,16 +22,16 @@ namespace DailyFictionLibrary
         public FictionService()
         {
             // Create a new HttpClientHandler.
-            HttpClientHandler HttpClientHandler = new HttpClientHandler();
-            HttpClientHandler.Proxy = null;
-            HttpClientHandler.UseProxy = false;
-            if (HttpClientHandler.SupportsAutomaticDecompression)
+            HttpClientHandler httpClientHandler = new HttpClientHandler();
+            httpClientHandler.Proxy = null;
+            httpClientHandler.UseProxy = false;
+            if (httpClientHandler.SupportsAutomaticDecompression)
             {
-                HttpClientHandler.AutomaticDecompression = DecompressionMethods.GZip | DecompressionMethods.Deflate;
+                httpClientHandler.AutomaticDecompression = DecompressionMethods.GZip | DecompressionMethods.Deflate;
             }
 
             //Assign the HttpClientHandler to your HttpClient Object.
-            _httpClient = new HttpClient(HttpClientHandler);
+            _httpClient = new HttpClient(httpClientHandler);
         }
         private async Task<string> DownloadStringAsync(string url)
         {
@@ -47,21 +47,21 @@ namespace DailyFictionLibrary
             htmlDocument.LoadHtml(html);
             // Each story on the home page is a header whose class contains "entry-header"; any
             // header with a different class is ignored.
-            var divList = htmlDocument.DocumentNode.Descendants("header").Where(d =>
+            var headerList = htmlDocument.DocumentNode.Descendants("header").Where(d =>
                 d.Attributes.Contains("class")
             && d.Attributes["class"].Value.Contains("entry-header")).ToList();
-            foreach (var div in divList)
+            foreach (var header in headerList)
             {
                 FictionItem item = new FictionItem();
                 // Assumes the fixed layout h2 > a and div > span > a > time; a missing element
                 // throws NullReferenceException and fails the whole list.
-                item.Url = div.Element("h2").Element("a").Attributes["href"].Value;
-                var timeElements = div.Element("div").Element("span").Element("a").Element("time");
-                string dateString = timeElements.Attributes["datetime"].Value;
+                item.Url = header.Element("h2").Element("a").Attributes["href"].Value;
+                var timeElement = header.Element("div").Element("span").Element("a").Element("time");
+                string dateString = timeElement.Attributes["datetime"].Value;
                 // DateTime.Parse reads the time element's datetime attribute using the current
                 // culture; an offset in it is converted to local time.
                 item.DateTimeValue = DateTime.Parse(dateString);
-                item.Title = div.Element("h2").Element("a").InnerText;
+                item.Title = header.Element("h2").Element("a").InnerText;
                 // Only tabs and newlines are trimmed, so spaces around the title stay.
                 item.Title = item.Title.Trim(new char[] { '\t', '\n' });
                 item.Title = HtmlEntity.DeEntitize(item.Title);
@@ -79,28 +79,27 @@ namespace DailyFictionLibrary
             // container; if it comes before the post element, GetElementbyId returns null.
             var post_name = Regex.Match(response, @"post-\d+").Value;
 
-            var x = doc.GetElementbyId(post_name).Elements("div").ToList();
+            var postDivs = doc.GetElementbyId(post_name).Elements("div").ToList();
             // The first child div holds the story body; a container without divs throws on this
             // index.
-            var firstDiv = x[0].InnerHtml;
+            var firstDiv = postDivs[0].InnerHtml;
             var story = "<div><h1>" + f.Title + "</h1>";
-            var build = firstDiv;
-            var info = build;
+            var storyBody = firstDiv;
             try
             {
                 // The first "<hr>" separates story from author notes, and the last one ends the
                 // notes. With no "<hr>", IndexOf returns -1, Remove throws, the catch keeps the
                 // whole body as story and AuthorInfo stays null.
-                var loc = build.IndexOf("<hr>");
-                info = build.Remove(loc);
-                f.AuthorInfo = build.Substring(loc);
+                var loc = firstDiv.IndexOf("<hr>");
+                storyBody = firstDiv.Remove(loc);
+                f.AuthorInfo = firstDiv.Substring(loc);
                 f.AuthorInfo = f.AuthorInfo.Remove(f.AuthorInfo.LastIndexOf("<hr>"));
             }
             catch (Exception)
             {
 
             }
-            story += info;
+            story += storyBody;
             story += "</div>";
             f.Story = story;
             return f;
@@ -108,9 +107,9 @@ namespace DailyFictionLibrary
 
         public async Task<FictionItem> GetFiction()
         {
-            var f = await GetFictionItemList();
+            var headers = await GetFictionItemList();
             // Throws if the home page listed no stories.
-            return await CompleteFictionItem(f[0]);
+            return await CompleteFictionItem(headers[0]);
         }
         private async Task<ObservableCollection<FictionItem>> GetFictionItemHeaders()
         {
@@ -122,12 +121,11 @@ namespace DailyFictionLibrary
         /// </summary>
         public async Task<ObservableCollection<FictionItem>> GetFictionItems()
         {
-            var f = await GetFictionItemHeaders();
+            var headers = await GetFictionItemHeaders();
             ObservableCollection<FictionItem> myCompleteFictionItems = new ObservableCollection<FictionItem>();
-            foreach (var fiction in f)
+            foreach (var fiction in headers)
             {
-                var f2 = await CompleteFictionItem(fiction);
-                myCompleteFictionItems.Add(f2);
+                myCompleteFictionItems.Add(await CompleteFictionItem(fiction));
             }
             return myCompleteFictionItems;
         }
