@@ -1,13 +1,14 @@
-#pragma warning disable 1591
+using Xamarin.Forms;
+using Xamarin.Forms.Xaml;
 
 namespace DailyFiction
 {
-    public partial class App : global::Xamarin.Forms.Application
+    public partial class App : Application
     {
         public App ()
         {
             this.InitializeComponent ();
-			this.MainPage = new global::Xamarin.Forms.NavigationPage(new MainPage());
+			this.MainPage = new NavigationPage(new MainPage());
         }
 		
         protected override void OnStart ()
@@ -38,8 +39,8 @@ namespace DailyFiction
 
 namespace DailyFiction
 {
-    [global::Xamarin.Forms.Xaml.XamlCompilationAttribute(global::Xamarin.Forms.Xaml.XamlCompilationOptions.Compile)]
-    public partial class AuthorPage : global::Xamarin.Forms.ContentPage
+    [XamlCompilation(XamlCompilationOptions.Compile)]
+    public partial class AuthorPage : ContentPage
     {
         public AuthorPage()
         {
